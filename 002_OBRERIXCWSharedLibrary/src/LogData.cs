@@ -15,9 +15,13 @@ namespace OBRERIX.CW.SharedLibrary
         public LogData(int dumpInterval)
         {
             _dumpInterval = dumpInterval;
-            // The due time is set once here and never moved forward. Once it passes, a type is
-            // dumped on every one-second pass that finds messages.
+            // The first due time is one interval from now. Run moves it one interval past each dump.
             _dumpMessageTime = DateTime.Now.AddSeconds(dumpInterval);
+        }
+
+        public void SetNextDumpTime()
+        {
+            _dumpMessageTime = DateTime.Now.AddSeconds(_dumpInterval);
         }
 
         public void AddMessage(LogMessage message)
@@ -141,6 +145,7 @@ namespace OBRERIX.CW.SharedLibrary
                                 //用副本傾印記憶體資料
                                 List<LogMessage> list = new List<LogMessage>(one.Value.Messages);
                                 one.Value.Messages.Clear();
+                                one.Value.SetNextDumpTime();
 
                                 // Handlers run while the lock is held. AddLog or CreateLogType
                                 // called from another thread waits until the handler returns.
