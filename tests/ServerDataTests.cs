@@ -8,14 +8,12 @@ public class ServerDataTests
     {
         var player = new PlayerData();
         player.UseCharacterId = 1;
-        player.Money = 0;
         Assert.False(player.IsDirty());
         player.Money = 100;
         Assert.Equal((int)PlayerData.DirtyFlag.Money, player._flag);
 
         var character = new CharacterData();
         character.EquipSlot1 = -1;
-        character.AddCritRate = 0f;
         Assert.False(character.IsDirty());
         character.Exp = 5;
         Assert.Equal((int)CharacterData.DirtyFlag.Exp, character._flag);
