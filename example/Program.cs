@@ -22,8 +22,7 @@ namespace Example
         protected override string GetTableData(string tableName)
         {
             string path = Path.Combine(_folder, tableName + ".txt");
-            // The Table parser takes an empty last line for a row without an id.
-            return File.Exists(path) ? File.ReadAllText(path).TrimEnd('\r', '\n') : string.Empty;
+            return File.Exists(path) ? File.ReadAllText(path) : string.Empty;
         }
     }
 

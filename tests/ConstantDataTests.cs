@@ -51,6 +51,16 @@ public class ConstantDataTests : IDisposable
     }
 
     [Fact]
+    public void EmptyCellBeforeTheIdAndLastLineBreakKeepTheRows()
+    {
+        _sheets.Texts["Skill"] = "AA\t編號\tBB\n\t5\t06\n01\t6\t\n";
+
+        Assert.Equal(new[] { 5, 6 }, _sheets["Skill"].Rows.Keys.ToArray());
+        Assert.Equal("06", _sheets.GetData("Skill", 5, "BB"));
+        Assert.Empty(_errors);
+    }
+
+    [Fact]
     public void MissingSheetIsReportedOnceAndStaysNull()
     {
         Assert.Null(_sheets.GetTable("Nothing"));

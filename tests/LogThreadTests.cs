@@ -53,6 +53,7 @@ public class LogThreadTests
         var batches = new List<(int type, string[] messages)>();
         var logThread = new LogThread();
         logThread.DumpMessageEvent += (type, messages) => batches.Add((type, messages.Select(x => x.Message).ToArray()));
+        logThread.AddLog(1, Message("before any type"));
         logThread.CreateLogType(1, new LogData(600));
         logThread.Initial();
         logThread.AddLog(1, Message("kept"));

@@ -228,6 +228,10 @@ namespace OBRERIX.CW.SharedLibrary
                     }
                     else
                     {
+                        // An empty line, such as the one after a last line break, holds no row.
+                        if (string.IsNullOrEmpty(column))
+                            continue;
+
                         var row = new Row(columnName, column);
                         // The id column must be named exactly "編號". It is checked only when a data
                         // row is read, so a sheet with only a header row builds an empty table.
@@ -235,9 +239,9 @@ namespace OBRERIX.CW.SharedLibrary
                         if (nidIndex < 0)
                             throw new Exception("找不到編號欄位");
 
-                        // The id is looked up by header index among the non-empty fields only. For
-                        // example, "1\t\t03" splits into ["1","03"].
-                        var colums2 = column.Split(new char[] { '\t' }, System.StringSplitOptions.RemoveEmptyEntries);
+                        // The id is looked up by header index among all fields, empty ones included,
+                        // as Row reads them. For example, "1\t\t03" splits into ["1","","03"].
+                        var colums2 = column.Split(new char[] { '\t' }, System.StringSplitOptions.None);
                         if (colums2 == null || nidIndex >= colums2.Length)
                             throw new Exception("找不到colums");
 

@@ -81,8 +81,9 @@ namespace OBRERIX.CW.SharedLibrary
                                 continue;
                             }
 
-                            // Close hands over a copy and does not clear the messages.
+                            // Close hands over a copy and clears the messages, so Run does not hand them over again.
                             List<LogMessage> list = new List<LogMessage>(one.Value.Messages);
+                            one.Value.Messages.Clear();
 
                             DumpMessageEvent(one.Key, list);
                         }
@@ -94,26 +95,26 @@ namespace OBRERIX.CW.SharedLibrary
         }
         public void CreateLogType(int logType, LogData data)
         {
-            if (_logs == null)
-                _logs = new Dictionary<int, LogData>();
-
-            // Registering a type that already exists keeps the first LogData.
-            if (_logs.ContainsKey(logType))
-                return;
-
             lock (_logLock)
             {
+                if (_logs == null)
+                    _logs = new Dictionary<int, LogData>();
+
+                // Registering a type that already exists keeps the first LogData.
+                if (_logs.ContainsKey(logType))
+                    return;
+
                 _logs.Add(logType, data);
             }
         }
         public void AddLog(int logType, LogMessage message)
         {
-            // Messages for a type that was never registered are dropped.
-            if (!_logs.ContainsKey(logType))
-                return;
-
             lock (_logLock)
             {
+                // Messages for a type that was never registered are dropped.
+                if (_logs == null || !_logs.ContainsKey(logType))
+                    return;
+
                 _logs[logType].AddMessage(message);
             }
         }
