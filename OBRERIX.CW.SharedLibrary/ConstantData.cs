@@ -97,8 +97,7 @@ namespace OBRERIX.CW.SharedLibrary
         {
             try
             {
-                var table = new Table(tableName, tableData);
-                return table;
+                return new Table(tableName, tableData);
             }
             catch (Exception e)
             {
@@ -202,18 +201,18 @@ namespace OBRERIX.CW.SharedLibrary
                 TableName = tableName;
                 // Accepts \r\n, \r or \n line endings, so sheets saved on any platform split the
                 // same way.
-                var colums = data.Split(new string[] { "\r\n", "\r", "\n" }, StringSplitOptions.None);
+                var lines = data.Split(new string[] { "\r\n", "\r", "\n" }, StringSplitOptions.None);
                 var columnName = new List<string>();
-                for (int i = 0; i < colums.Length; ++i)
+                for (int i = 0; i < lines.Length; ++i)
                 {
-                    string column = colums[i];
+                    string line = lines[i];
                     if (i == 0)
                     {
                         //第一行綁column名字
-                        if (string.IsNullOrEmpty(column))
+                        if (string.IsNullOrEmpty(line))
                             throw new Exception("沒有columnName資料");
 
-                        var columnNames = column.Split('\t');
+                        var columnNames = line.Split('\t');
                         if (columnNames == null || columnNames.Length == 0)
                             throw new Exception("沒有columnName欄位資料");
 
@@ -229,10 +228,10 @@ namespace OBRERIX.CW.SharedLibrary
                     else
                     {
                         // An empty line, such as the one after a last line break, holds no row.
-                        if (string.IsNullOrEmpty(column))
+                        if (string.IsNullOrEmpty(line))
                             continue;
 
-                        var row = new Row(columnName, column);
+                        var row = new Row(columnName, line);
                         // The id column must be named exactly "編號". It is checked only when a data
                         // row is read, so a sheet with only a header row builds an empty table.
                         var nidIndex = columnName.FindIndex(x => x == "編號");
@@ -241,13 +240,13 @@ namespace OBRERIX.CW.SharedLibrary
 
                         // The id is looked up by header index among all fields, empty ones included,
                         // as Row reads them. For example, "1\t\t03" splits into ["1","","03"].
-                        var colums2 = column.Split(new char[] { '\t' }, System.StringSplitOptions.None);
-                        if (colums2 == null || nidIndex >= colums2.Length)
+                        var fields = line.Split(new char[] { '\t' }, StringSplitOptions.None);
+                        if (fields == null || nidIndex >= fields.Length)
                             throw new Exception("找不到colums");
 
                         // A non-numeric id makes Convert.ToInt32 throw. The exception leaves the
                         // constructor, so CreateTable reports it and the whole table becomes null.
-                        var nid = Convert.ToInt32(colums2[nidIndex]);
+                        var nid = Convert.ToInt32(fields[nidIndex]);
                         // With a duplicate id, the first row read is kept. Each later row with
                         // that id is reported and dropped.
                         if (_rows.ContainsKey(nid))
