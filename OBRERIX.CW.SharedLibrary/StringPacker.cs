@@ -35,14 +35,14 @@ namespace OBRERIX.CW.SharedLibrary
         /// </summary>
 		private static string EncryptAES256( string source, string key, string iv )
 		{
-			byte[] keyArray = UTF8Encoding.UTF8.GetBytes( source );
+			byte[] sourceArray = UTF8Encoding.UTF8.GetBytes( source );
 			RijndaelManaged rijndael = new RijndaelManaged();
 			rijndael.Key = Encoding.UTF8.GetBytes( key );
 			rijndael.IV = Encoding.UTF8.GetBytes( iv );
 			rijndael.Mode = CipherMode.CBC;
 			rijndael.Padding = PaddingMode.PKCS7;
 			ICryptoTransform transform = rijndael.CreateEncryptor();
-			return Convert.ToBase64String( transform.TransformFinalBlock( keyArray, 0, keyArray.Length ) );
+			return Convert.ToBase64String( transform.TransformFinalBlock( sourceArray, 0, sourceArray.Length ) );
 		}
 
         /// <summary>
@@ -50,14 +50,14 @@ namespace OBRERIX.CW.SharedLibrary
         /// </summary>
 		private static string DecryptAES256( string encryptData, string key, string iv )
 		{
-			byte[] keyArray = Convert.FromBase64String( encryptData );
+			byte[] encryptArray = Convert.FromBase64String( encryptData );
 			RijndaelManaged rijndael = new RijndaelManaged();
 			rijndael.Key = Encoding.UTF8.GetBytes( key );
 			rijndael.IV = Encoding.UTF8.GetBytes( iv );
 			rijndael.Mode = CipherMode.CBC;
 			rijndael.Padding = PaddingMode.PKCS7;
 			ICryptoTransform transform = rijndael.CreateDecryptor();
-			return Encoding.UTF8.GetString( transform.TransformFinalBlock( keyArray, 0, keyArray.Length ) );
+			return Encoding.UTF8.GetString( transform.TransformFinalBlock( encryptArray, 0, encryptArray.Length ) );
 		}
     }
 }
